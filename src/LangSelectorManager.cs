@@ -28,5 +28,11 @@ public class LangSelectorManager : MonoBehaviour
             
     }
 
+    public void OnLangChange()
+    {
+        PlayerPrefs.SetInt("Lang", selector.value);
+        LangFactory.Reload();
+        UpdateOptions();
+    }
    
 }
