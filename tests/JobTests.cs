@@ -232,6 +232,7 @@ public class JobTests : Player
     public void TheMenuTrashDriftsAndFadesAndItsAlienChangesColour()
     {
         var item = Object.FindObjectOfType<TrashItem>();
+        Assert.Same(item.GetComponent<UnityEngine.UI.Image>(), item.trashImage);
         Vector3 start = item.transform.position;
         var alien = Find<UnityEngine.UI.Image>("Alien");
         Color before = alien.color;
