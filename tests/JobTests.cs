@@ -196,7 +196,7 @@ public class JobTests : Player
     // The first board, in alien names from ship 0 to ship 7, that every rule of the map accepts.
     static string Solve(MapConfig config)
     {
-        foreach (var order in Orders(Enumerable.Range(1, 8).Cast<BoardColor>().ToList()))
+        foreach (var order in Permutations.Generate(Enumerable.Range(1, 8).Cast<BoardColor>().ToList()))
         {
             var board = new Board();
             for (int i = 0; i < 8; i++)
@@ -205,15 +205,6 @@ public class JobTests : Player
                 return string.Join(" ", order);
         }
         return null;
-    }
-
-    static System.Collections.Generic.IEnumerable<BoardColor[]> Orders(System.Collections.Generic.List<BoardColor> left)
-    {
-        if (left.Count == 0)
-            yield return new BoardColor[0];
-        foreach (BoardColor c in left)
-            foreach (BoardColor[] rest in Orders(left.Where(o => o != c).ToList()))
-                yield return rest.Prepend(c).ToArray();
     }
 
     [Fact]
