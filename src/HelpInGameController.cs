@@ -63,6 +63,7 @@ public class HelpInGameController : MonoBehaviour
             if (isHelpActive)
                 HideHelp();
             isHelpActive = false;
+            lastTime = 0;
         }
     }
 
@@ -79,7 +80,8 @@ public class HelpInGameController : MonoBehaviour
             foreach (BoardColor c in list)
             {
                 BasicRule br = rc.mapConfig.GetRuleByAlienColor(c);
-                prevHintsState[i] = br.showHints;
+                if (!window.activeSelf)
+                    prevHintsState[i] = br.showHints;
                 br.showHints = true;
                 i++;
             }

@@ -78,7 +78,7 @@ public class JobTests : Player
         Assert.Equal(new[] { true, true, true, true, false, false, false, false }, Find<GameController>("Game").hints);
         Assert.Equal(4, screen.Split('\n').Count(line => line.Trim() == "Hint"));
 
-        screen = Play("click GREEN");
+        screen = Play("wait 6", "click GREEN");
         Assert.False(Shown(screen, "Tip"));
         Assert.False(Shown(screen, "Hint"));
         Assert.All(Find<MapConfig>("MapConfig(Clone)").GetComponentsInChildren<BasicRule>(), rule => Assert.False(rule.showHints));
