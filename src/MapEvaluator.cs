@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,7 +31,7 @@ public class MapEvaluator : MonoBehaviour
         mapSolutionsWindow.SetActive(false);
         //Genaltion of all posible solutions
         List<BoardColor> validColors = new List<BoardColor>(new BoardColor[] { BoardColor.BLUE, BoardColor.GREEN, BoardColor.GREY, BoardColor.ORANGE, BoardColor.PINK, BoardColor.PURPLE, BoardColor.RED, BoardColor.YELLOW });
-        possibleSolutions = Permutations.Generate(validColors.ToList());
+        possibleSolutions = Permutations.Generate(validColors);
         outputTxt.text = "Validate 8! = " + possibleSolutions.Count + " possibles solutions"; 
     }
 
@@ -90,8 +89,6 @@ public class MapEvaluator : MonoBehaviour
         //Show results
         if (validSolutions.Count > 0)
         {
-            //Calc posibility to obtain a result
-            float p = (validSolutions.Count * 100) / (float)possibleSolutions.Count;
             outputTxt.text = "Valid solutions " + validSolutions.Count + " of " + possibleSolutions.Count;
 
             mapSolutionsWindow.SetActive(true);
