@@ -16,15 +16,15 @@ public class LoadScene : MonoBehaviour
 
     IEnumerator Navegate()
     {
-        AudioSource audioClip = null;
+        AudioSource audioSource = null;
         if (AudioListener.volume > 0)
         {
-            audioClip = this.transform.GetComponent<AudioSource>();
-            if (!audioClip)
-                audioClip = this.GetComponentInChildren<AudioSource>();
+            audioSource = this.transform.GetComponent<AudioSource>();
+            if (!audioSource)
+                audioSource = this.GetComponentInChildren<AudioSource>();
         }
         //timer
-        float timer = audioClip ? audioClip.clip.length : 0;
+        float timer = audioSource ? audioSource.clip.length : 0;
         yield return new WaitForSeconds(timer);
         //LoadScene
         SceneManager.LoadScene(mapToLoad, LoadSceneMode.Single);
