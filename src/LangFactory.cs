@@ -11,7 +11,7 @@ public class LangFactory
     public static LANGS GetLang()
     {
         int language = PlayerPrefs.GetInt("Lang");
-        if (language == 1)
+        if (language == (int)LANGS.EN)
             return LANGS.EN;
         else
             return LANGS.ES;
@@ -20,9 +20,9 @@ public class LangFactory
     static string GetCurrentLang()
     {
         if (!PlayerPrefs.HasKey("Lang"))
-            PlayerPrefs.SetInt("Lang", 0);
+            PlayerPrefs.SetInt("Lang", (int)LANGS.ES);
         int language = PlayerPrefs.GetInt("Lang");
-        if (language == 1)
+        if (language == (int)LANGS.EN)
             return "LangEN";
         else
             return "LangES";
