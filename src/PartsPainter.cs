@@ -17,11 +17,11 @@ public class PartsPainter : MonoBehaviour
         foreach (Image i in PartsToPaint)
         {
             //property
-            i.color = inUse ? GetColor1(color) : GetColor2(color);
+            i.color = inUse ? GetInUseColor(color) : GetFreeColor(color);
         }
     }
 
-    public Color GetColor1(BoardColor c)
+    public Color GetInUseColor(BoardColor c)
     {
         switch(c)
         {
@@ -37,7 +37,7 @@ public class PartsPainter : MonoBehaviour
         }
     }
 
-    public Color GetColor2(BoardColor c)
+    public Color GetFreeColor(BoardColor c)
     {
         switch (c)
         {

@@ -155,7 +155,7 @@ public class JobTests : Player
         var painters = Find<MapEvaluator>("Evaluator").solutionPainters;
         var board = new Board();
         for (int i = 0; i < 8; i++)
-            board.SetColor(i, Enumerable.Range(1, 8).Cast<BoardColor>().Single(c => painters[i].GetColor2(c).Equals(painters[i].PartsToPaint[0].color)));
+            board.SetColor(i, Enumerable.Range(1, 8).Cast<BoardColor>().Single(c => painters[i].GetFreeColor(c).Equals(painters[i].PartsToPaint[0].color)));
         var config = Find<RulesController>("Holder").mapConfig;
         Assert.All(Enumerable.Range(0, 8), i => Assert.True(config.GetRuleByAlienColor(board.GetColorForPosition(i)).Evaluate(i, board)));
 
