@@ -10,9 +10,9 @@ class Permutations
     {
         T[] permutation = new T[elements.Count];
         bool[] selectedBeforePosition = new bool[elements.Count];
-        List<List<T>> testSetResults = new List<List<T>>();
-        PermuteElements<T>(elements, selectedBeforePosition, permutation, testSetResults, 0);
-        return testSetResults;
+        List<List<T>> results = new List<List<T>>();
+        PermuteElements<T>(elements, selectedBeforePosition, permutation, results, 0);
+        return results;
     }
 
     internal static void PermuteElements<T>(List<T> elements, bool[] inSelection, T[] currentPermutation, List<List<T>> results, int nextPosition)
