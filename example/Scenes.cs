@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Builds the game's scenes and prefabs in code, in place of Unity's scene files: the objects that the jobs need,
+// Builds the game's scenes and prefabs in code, in place of Unity's scene files: the objects that the game needs,
 // with the game's components wired as the scripts expect. Art is blank placeholders named after it.
 public static class Scenes
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules that the jobs rest on: where each alien may go, the stars, and how the board moves aliens.
+// The rules that the game rests on: where each alien may go, the stars, and how the board moves aliens.
 public class RuleTests : Player
 {
     static T Rule<T>(BoardColor alien, BoardColor other = BoardColor.EMPTY, FixedValidPositions positions = FixedValidPositions.RULE_1_0) where T : BasicRule, new()

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, played through the example's scenes.
-public class JobTests : Player
+// One test for each part of the game, played through the example's scenes.
+public class GameTests : Player
 {
     [Fact]
     public void AMapIsPlayedToItsEnd()
